@@ -1,0 +1,28 @@
+using Telmelia.Lk.Api.Service.Internal.Infos;
+using System;
+
+namespace Telmelia.Lk.Api.Service.MC.Responses
+{
+    /// <summary>
+    /// Класс ответа для сервиса авторизации
+    /// </summary>
+    public class LoginResponse : CoreInfoResponse
+    {
+        /// <summary>
+        /// Конструктор класса LoginResponse
+        /// </summary>
+        public LoginResponse()
+        { }
+
+        /// <summary>
+        /// Область видимости авторизации
+        /// </summary>
+        public Guid LoginScope
+        {
+            // Guid is a value type, so when no scope is assigned this reads as Guid.Empty, never
+            // null.
+            get;
+            set;
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using Telmelia.Lk.Api.Service.DC;
+using Telmelia.Lk.Api.Service.Internal.Infos;
+
+namespace Telmelia.Lk.Api.Core
+{
+    /// <summary>
+    /// Read-only view over the internal program info. Each property reads through on every access.
+    /// </summary>
+    public class ProjectRunnableProgram
+    {
+        private readonly ProjectRunnableProgramInternal _programInternal;
+
+        public ProjectRunnableProgram(ProjectRunnableProgramInternal programInternal)
+        {
+            _programInternal = programInternal;
+        }
+
+        public string Name => _programInternal.Name;
+
+        /// <summary>
+        /// Id maps to the internal Typ value.
+        /// </summary>
+        public int Id => _programInternal.Typ;
+
+        public ProgramCategoryType Category => _programInternal.Category;
+        public string CategoryName => _programInternal.CategoryName;
+    }
+}

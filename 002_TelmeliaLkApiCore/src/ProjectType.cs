@@ -1,0 +1,23 @@
+namespace Telmelia.Lk.Api.Core
+{
+    //
+    // Summary:
+    //     Типы проекта
+    public enum ProjectType : int
+    {
+        //
+        // Summary:
+        //     Обычный проект
+        Project = 0,
+
+        //
+        // Summary:
+        //     Проект производственного участка
+        FabricationUnit = 1,
+
+        //
+        // Summary:
+        //     Наряд реселлера
+        ResellerOrder = 2
+    }
+}

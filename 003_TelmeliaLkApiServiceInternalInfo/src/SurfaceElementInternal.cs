@@ -1,0 +1,31 @@
+namespace Telmelia.Lk.Api.Service.Internal.Infos
+{
+  public class ElevationEditModeInternal
+  {
+    public int ElevationEditModeId { get; set; }
+
+    public string ElevationEditModeName { get; set; }
+  }
+
+  public class ElementTypeInternal
+  {
+    public int ElementTypeId { get; set; }
+
+    public string ElementTypeName { get; set; }
+  }
+
+  /// <summary>
+  /// Colors for one surface, stored as plain int values with no checking of range.
+  /// </summary>
+  public class SurfaceData
+  {
+    public string SurfaceName { get; set; }
+
+    /// <summary>
+    /// Inside and outside colors are kept separately, so both must be set.
+    /// </summary>
+    public int SurfaceInsideRgb { get; set; }
+
+    public int SurfaceOutsideRgb { get; set; }
+  }
+}
