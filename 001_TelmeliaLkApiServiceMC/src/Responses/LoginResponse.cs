@@ -24,5 +24,9 @@ namespace Telmelia.Lk.Api.Service.MC.Responses
             get;
             set;
         }
+
+        public override int Count() => 0;
+
+        public override CoreInfoInternal this[int i] => throw new ArgumentOutOfRangeException(nameof(i));
     }
 }

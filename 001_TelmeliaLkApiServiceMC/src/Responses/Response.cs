@@ -161,6 +161,8 @@ namespace Telmelia.Lk.Api.Service.MC.Responses
         public System.Guid CalleeCoreObjectId { get; set; }
     }
 
+    public class DisposeCoreObjectResponse : BaseMethodResponse { }
+
     public class CanDisposeResponse : BaseMethodResponse
     {
         public bool CanDispose { get; set; }

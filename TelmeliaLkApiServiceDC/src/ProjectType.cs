@@ -1,4 +1,4 @@
-namespace Telmelia.Lk.Api.Core
+namespace Telmelia.Lk.Api.Service.DC
 {
     //
     // Summary:
@@ -18,6 +18,11 @@ namespace Telmelia.Lk.Api.Core
         //
         // Summary:
         //     Наряд реселлера
-        ResellerOrder = 2
+        ResellerOrder = 2,
+
+        //
+        // Summary:
+        //     Root of the project directories
+        Root = 3
     }
 }

@@ -1,0 +1,10 @@
+namespace Telmelia.Lk.Api.Service.DC
+{
+    public class SegmentInfo
+    {
+    }
+
+    public class ProjectAddress
+    {
+    }
+}
