@@ -3,6 +3,7 @@ using System.Threading;
 
 using Telmelia.Lk.Api.Core;
 using Telmelia.Lk.Api.Service.DC;
+using Telmelia.Lk.Api.Service.MC.Requests;
 using Telmelia.Lk.Api.Service.MC.Responses;
 using Xunit;
 
@@ -27,11 +28,13 @@ namespace Telmelia.Lk.Api.Tests
         [Fact]
         public void WrapAsync_AnswersWithAndWithoutAToken()
         {
+            using var login = Login();
+            var service = new ApiServiceFactory().GetService();
+            var request = new BaseMethodRequest { CoreObjectId = login.CoreObjectId };
             var call = new AsyncServiceCall();
-            var response = new BaseResponse { Success = true };
 
-            Assert.Same(response, call.WrapAsync(() => response));
-            Assert.Same(response, call.WrapAsync(() => response, new CancellationTokenSource().Token));
+            Assert.Equal("Stand-in", call.WrapAsync(() => service.GetProgramInformation(request)).ProgramInfos.DistributionName);
+            Assert.Equal(2, call.WrapAsync(() => service.GetLoginRunnables(request), new CancellationTokenSource().Token).Count());
         }
 
         [Fact]
