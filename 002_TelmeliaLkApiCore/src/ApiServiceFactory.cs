@@ -9,24 +9,33 @@ namespace Telmelia.Lk.Api.Core
     {
         private const string LOCAL_PORT = "5777";
 
+        private static readonly object FactoryLock = new object();
+        private static ChannelFactory<IApiService> _factory;
+
         /// <summary>
-        /// Every call builds and opens a new ChannelFactory and returns a channel to the fixed
-        /// local endpoint.
+        /// The first call builds and opens the ChannelFactory, which all calls share; each call
+        /// returns a new channel to the fixed local endpoint.
         /// </summary>
         public IApiService GetService()
         {
-            // SendTimeout of TimeSpan.MaxValue means a call does not time out on the client side.
-            BasicHttpBinding binding = new BasicHttpBinding()
+            lock (FactoryLock)
             {
-                SendTimeout = TimeSpan.MaxValue
-            };
+                if (_factory == null)
+                {
+                    // SendTimeout of TimeSpan.MaxValue means a call does not time out on the client side.
+                    BasicHttpBinding binding = new BasicHttpBinding()
+                    {
+                        SendTimeout = TimeSpan.MaxValue
+                    };
 
-            var factory =
-                new ChannelFactory<IApiService>(binding, new EndpointAddress(string.Format("http://localhost:{0}/api/apiservice", LOCAL_PORT)));
+                    _factory =
+                        new ChannelFactory<IApiService>(binding, new EndpointAddress(string.Format("http://localhost:{0}/api/apiservice", LOCAL_PORT)));
 
-            factory.Open();
+                    _factory.Open();
+                }
 
-            return factory.CreateChannel();
+                return _factory.CreateChannel();
+            }
         }
     }
 }

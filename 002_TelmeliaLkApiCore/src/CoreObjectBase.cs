@@ -138,8 +138,11 @@ namespace Telmelia.Lk.Api.Core
             }
 
             DisposeCoreObjectResponse disposeCoreObjectResponse = _apiService.DisposeCoreObject(new CoreObjectRequest { CoreObjectId = CoreObjectId });
-            // The entry leaves the registry after the remote call returns, regardless of the
-            // response's Success.
+            if (!((BaseResponse) disposeCoreObjectResponse).Success)
+            {
+                throw new Exception(string.Format("Disposing failed: {0}", ((BaseResponse) disposeCoreObjectResponse).ErrorMessage));
+            }
+            // The entry leaves the registry once the server has disposed the remote object.
             CoreObjectRegistry.CoreObjects.Remove(CoreObjectId);
         }
 

@@ -54,7 +54,10 @@ namespace Telmelia.Lk.Api.Core
             // Copies from target's current position, and Seek requires a seekable target. Target
             // is rewound to 0, not to where writing began: at position 10 with 100 bytes copied,
             // length is 110 and position 0.
-            response.StreamData.CopyTo(target);
+            using (response.StreamData)
+            {
+                response.StreamData.CopyTo(target);
+            }
             target.Seek(0, SeekOrigin.Begin);
         }
 

@@ -97,7 +97,10 @@ namespace Telmelia.Lk.Api.Core
             // Copying starts at the source's current position and appends at the target's current
             // position; the target is then rewound so the caller can read from the start, which
             // needs a seekable target.
-            response.StreamData.CopyTo(target);
+            using (response.StreamData)
+            {
+                response.StreamData.CopyTo(target);
+            }
             target.Seek(0, SeekOrigin.Begin);
         }
         
@@ -162,7 +165,10 @@ namespace Telmelia.Lk.Api.Core
 
             // Same copy-then-rewind rule as for the thumbnail: the target must be seekable, and it
             // is rewound to position zero even if it held data before.
-            response.StreamData.CopyTo(target);
+            using (response.StreamData)
+            {
+                response.StreamData.CopyTo(target);
+            }
             target.Seek(0, SeekOrigin.Begin);
         }
         

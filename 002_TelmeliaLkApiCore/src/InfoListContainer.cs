@@ -46,10 +46,9 @@ namespace Telmelia.Lk.Api.Core
                 // returns the same cached list without calling the service.
                 if (_infos == null)
                 {
-                    // The field is set before the call, so if the service reports failure the
-                    // exception escapes and an empty list stays cached until RefreshInfos is
-                    // called again.
-                    _infos = new List<T>();
+                    // The list is cached only once it is complete, so after a failure the next
+                    // read asks the service again.
+                    var infos = new List<T>();
                     var infoResponse = _getInfoResponseFunction();
                     if (!infoResponse.Success)
                     {
@@ -62,8 +61,9 @@ namespace Telmelia.Lk.Api.Core
                         // T must have a public constructor taking the internal info and the parent
                         // core object, or this throws at run time.
                         var info = (T) Activator.CreateInstance(typeof(T), infoInternal, _parentCoreObject);
-                        _infos.Add(info);
+                        infos.Add(info);
                     }
+                    _infos = infos;
                 }
 
                 return _infos;

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.ServiceModel.Channels;
 
 using Telmelia.Lk.Api.Core;
 using Telmelia.Lk.Api.Service.DC;
@@ -21,6 +22,8 @@ namespace Telmelia.Lk.Api.Tests
             Assert.Equal(2, login.Infos.Count);
             Assert.Equal(2, first.Infos.Count);
             Assert.NotEqual(first.CoreObjectId, second.CoreObjectId);
+            var other = new ApiServiceFactory().GetService();
+            Assert.Same(((IChannel) service).GetProperty<IChannelFactory>(), ((IChannel) other).GetProperty<IChannelFactory>());
         }
 
         [Fact]

@@ -4,6 +4,8 @@ using System.Linq;
 
 using Telmelia.Lk.Api.Core;
 using Telmelia.Lk.Api.Service.DC;
+using Telmelia.Lk.Api.Service.Internal.Infos;
+using Telmelia.Lk.Api.Service.MC.Responses;
 using Xunit;
 
 namespace Telmelia.Lk.Api.Tests
@@ -159,6 +161,15 @@ namespace Telmelia.Lk.Api.Tests
             Assert.Throws<ArgumentException>(() => root.GetProject(created));
             root.RefreshInfos();
             Assert.Contains(root.Infos, i => i.LkProjectGuid == created.LkProjectGuid);
+
+            var calls = 0;
+            var centers = new InfoListContainer<ProjectCenterInfo>(login, () => new ProjectCenterInfoResponse
+            {
+                Success = ++calls > 1,
+                Infos = new List<ProjectCenterInfoInternal> { new ProjectCenterInfoInternal() }
+            });
+            Assert.ThrowsAny<Exception>(() => centers.Infos);
+            Assert.Single(centers.Infos);
         }
 
         private static BasicOperationItem Mode(ProjectCenter center, ProjectInfo info, BasicOperationMode mode) =>
