@@ -1,19 +1,5 @@
 namespace Telmelia.Lk.Api.Service.Internal.Infos
 {
-  public class ElevationEditModeInternal
-  {
-    public int ElevationEditModeId { get; set; }
-
-    public string ElevationEditModeName { get; set; }
-  }
-
-  public class ElementTypeInternal
-  {
-    public int ElementTypeId { get; set; }
-
-    public string ElementTypeName { get; set; }
-  }
-
   /// <summary>
   /// Colors for one surface, stored as plain int values with no checking of range.
   /// </summary>
