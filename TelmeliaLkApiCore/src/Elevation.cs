@@ -298,13 +298,13 @@ namespace Telmelia.Lk.Api.Core
         {
             // The cast relies on this object's infos being ElevationInstanceInfo, which
             // GetInfoResponse supplies.
-            var onfo = (ElevationInstanceInfo) coreInfo;
+            var elevationInstanceInfo = (ElevationInstanceInfo) coreInfo;
             var response =
                 _apiService.GetElevationInstance(
                     new ElevationCoreObjectRequest
                     {
                         CoreObjectId = CoreObjectId, 
-                        ElevationInstanceGuid = onfo.LkElevationInstanceGuid
+                        ElevationInstanceGuid = elevationInstanceInfo.LkElevationInstanceGuid
                     });
 
             if (!response.Success)
@@ -313,7 +313,7 @@ namespace Telmelia.Lk.Api.Core
             }
             // The child is bound to the new core object id the service returns, not to the id in
             // the info.
-            return new ElevationInstance(_apiService, response.NewCoreObjectId, this, (ElevationInstanceInfo) coreInfo);
+            return new ElevationInstance(_apiService, response.NewCoreObjectId, this, elevationInstanceInfo);
         }
 
         #endregion

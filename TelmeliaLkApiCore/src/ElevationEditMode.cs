@@ -7,9 +7,9 @@ namespace Telmelia.Lk.Api.Core
     /// </summary>
     public class ElevationEditMode
     {
-        internal ElevationEditMode(ElevationEditModeInternal elementTypeInternal)
+        internal ElevationEditMode(ElevationEditModeInternal editModeInternal)
         {
-            InfoInternal = elementTypeInternal;
+            InfoInternal = editModeInternal;
         }
 
         protected internal ElevationEditModeInternal InfoInternal { get; set; }

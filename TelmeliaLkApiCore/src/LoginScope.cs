@@ -144,12 +144,12 @@ namespace Telmelia.Lk.Api.Core
         {
             // Only the Type of the info goes to the service; the info object itself is handed on
             // to the created project center.
-            var projectCenterInfoInternal = (ProjectCenterInfo)coreInfo;
+            var projectCenterInfo = (ProjectCenterInfo)coreInfo;
             var response = _apiService.GetProjectCenter(new LoginScopeCoreObjectRequest
             {
                 CoreObjectId = CoreObjectId,
                 ProjectCenterPath = path,
-                ProjectType = projectCenterInfoInternal.Type
+                ProjectType = projectCenterInfo.Type
             });
 
             if (!response.Success)
@@ -159,7 +159,7 @@ namespace Telmelia.Lk.Api.Core
 
             var projectDirectoryInfo = new ProjectDirectoryInfo(response.ProjectDirectoryInfo, this);
 
-            return GetProjectCenterObject(response.NewCoreObjectId, projectCenterInfoInternal, projectDirectoryInfo);
+            return GetProjectCenterObject(response.NewCoreObjectId, projectCenterInfo, projectDirectoryInfo);
         }
 
         /// <summary>

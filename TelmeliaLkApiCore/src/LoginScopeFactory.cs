@@ -37,19 +37,19 @@ namespace Telmelia.Lk.Api.Core
             // call and handed to the new scope.
             var service = _apiService ?? new ApiServiceFactory().GetService();
             
-            var localProcess = service.Login(new LoginRequestBase
+            var loginResponse = service.Login(new LoginRequestBase
                                              {
                                                  ProgramMode = programMode,
                                                  User = user,
                                                  Password = password
                                              });
-            if (localProcess.Success)
+            if (loginResponse.Success)
             {
                 // The scope keeps the same service instance that performed the login, so all its
                 // later calls use that connection.
-                return new LoginScope(service, localProcess.NewCoreObjectId);
+                return new LoginScope(service, loginResponse.NewCoreObjectId);
             }
-            throw new Exception("Creating LoginScope failed: " + localProcess.ErrorMessage);
+            throw new Exception("Creating LoginScope failed: " + loginResponse.ErrorMessage);
         }
     }
 }

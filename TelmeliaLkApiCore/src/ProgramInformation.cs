@@ -9,9 +9,9 @@ namespace Telmelia.Lk.Api.Core
     {
         protected internal ProgramInformationInternal InfoInternal { get; set; }
 
-        internal ProgramInformation(ProgramInformationInternal securityContextInternal)
+        internal ProgramInformation(ProgramInformationInternal programInformationInternal)
         {
-            InfoInternal = securityContextInternal;
+            InfoInternal = programInformationInternal;
         }
 
 

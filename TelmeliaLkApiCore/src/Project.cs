@@ -162,9 +162,9 @@ namespace Telmelia.Lk.Api.Core
         /// <summary>
         /// Overridable so derived projects can supply their own Elevation subtype.
         /// </summary>
-        protected virtual CoreObjectBase GetElevationObject(Guid responseNewCoreObjectId, ElevationInfo elevationInfo)
+        protected virtual CoreObjectBase GetElevationObject(Guid newCoreObjectId, ElevationInfo elevationInfo)
         {
-            return new Elevation(_apiService, responseNewCoreObjectId, this, elevationInfo);
+            return new Elevation(_apiService, newCoreObjectId, this, elevationInfo);
         }
 
         protected internal override CoreObjectBase CreateNewChild(ICoreInfo coreInfo)

@@ -61,11 +61,11 @@ namespace Telmelia.Lk.Api.Core
         /// </summary>
         protected internal ProjectInfo GetProjectFromLkGuid(Guid lkProjectGuid)
         {
-            foreach (var elevationInfo in Infos)
+            foreach (var projectInfo in Infos)
             {
-                if (elevationInfo.LkProjectGuid == lkProjectGuid)
+                if (projectInfo.LkProjectGuid == lkProjectGuid)
                 {
-                    return elevationInfo;
+                    return projectInfo;
                 }
             }
 

@@ -10,9 +10,9 @@ namespace Telmelia.Lk.Api.Core
         /// <summary>
         /// ReportItems keeps the list passed in, not a copy.
         /// </summary>
-        internal ReportCategory(ReportCategoryInternal printoutCategoryInternal, IList<ReportItem> reportItems)
+        internal ReportCategory(ReportCategoryInternal reportCategoryInternal, IList<ReportItem> reportItems)
         {
-            InfoInternal = printoutCategoryInternal;
+            InfoInternal = reportCategoryInternal;
             ReportItems = reportItems;
         }
 
@@ -30,9 +30,9 @@ namespace Telmelia.Lk.Api.Core
 
     public class ReportItem
     {
-        internal ReportItem(ReportItemInternal printoutTypeInternal)
+        internal ReportItem(ReportItemInternal reportItemInternal)
         {
-            InfoInternal = printoutTypeInternal;
+            InfoInternal = reportItemInternal;
         }
 
         /// <summary>
