@@ -89,8 +89,7 @@ namespace Telmelia.Lk.Api.Core
         /// </summary>
         public bool CanDispose()
         {
-            IList<Guid> children = Children();
-            return children.Count == 0;
+            return Children().Count == 0;
         }
 
         /// <summary>
@@ -102,9 +101,9 @@ namespace Telmelia.Lk.Api.Core
             // Children are read from the CanDispose response. Any unsuccessful response throws
             // with the server message.
             CanDisposeResponse canDisposeResponse = _apiService.CanDispose(new CoreObjectRequest {CoreObjectId = CoreObjectId});
-            if (!((BaseResponse) canDisposeResponse).Success)
+            if (!canDisposeResponse.Success)
             {
-                throw new Exception(string.Format("Checking disposing possible failed: {0}", ((BaseResponse) canDisposeResponse).ErrorMessage));
+                throw new Exception(string.Format("Checking disposing possible failed: {0}", canDisposeResponse.ErrorMessage));
             }
 
             return canDisposeResponse.ChildrenGuids;
@@ -134,13 +133,13 @@ namespace Telmelia.Lk.Api.Core
             // the message is only ToString().
             if (!CanDispose())
             {
-                throw new InvalidOperationException(string.Format("{0}", ToString()));
+                throw new InvalidOperationException(ToString());
             }
 
             DisposeCoreObjectResponse disposeCoreObjectResponse = _apiService.DisposeCoreObject(new CoreObjectRequest { CoreObjectId = CoreObjectId });
-            if (!((BaseResponse) disposeCoreObjectResponse).Success)
+            if (!disposeCoreObjectResponse.Success)
             {
-                throw new Exception(string.Format("Disposing failed: {0}", ((BaseResponse) disposeCoreObjectResponse).ErrorMessage));
+                throw new Exception(string.Format("Disposing failed: {0}", disposeCoreObjectResponse.ErrorMessage));
             }
             // The entry leaves the registry once the server has disposed the remote object.
             CoreObjectRegistry.CoreObjects.Remove(CoreObjectId);
@@ -158,9 +157,9 @@ namespace Telmelia.Lk.Api.Core
             {
                 CoreObjectResponse coreObjectResponse = _apiService.GetDocumentContainer(new CoreObjectRequest {CoreObjectId = CoreObjectId});
 
-                if (!((BaseResponse) coreObjectResponse).Success)
+                if (!coreObjectResponse.Success)
                 {
-                    throw new Exception(string.Format("Getting document container failed: {0}", ((BaseResponse) coreObjectResponse).ErrorMessage));
+                    throw new Exception(string.Format("Getting document container failed: {0}", coreObjectResponse.ErrorMessage));
                 }
 
                 documentContainer = new DocumentContainer(_apiService, coreObjectResponse.NewCoreObjectId, this);

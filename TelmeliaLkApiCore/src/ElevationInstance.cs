@@ -10,10 +10,10 @@ namespace Telmelia.Lk.Api.Core
     public class ElevationInstance : CoreObjectBase, ICoreObjectChild<Elevation>
     {
         /// <summary>
-        /// Hides the base Parent so callers get the typed elevation; the cast holds because the
-        /// constructor only accepts an Elevation.
+        /// Gives callers the typed elevation; the cast holds because the constructor only accepts
+        /// an Elevation.
         /// </summary>
-        public new Elevation Parent
+        public Elevation Parent
         {
             get { return (Elevation)ParentCore; }
         }

@@ -207,7 +207,7 @@ namespace Telmelia.Lk.Api.Core
 
             if (!response.Success)
             {
-                throw new Exception(string.Format("{0} failed: {1}", "GetRecentProjectInfos", response.ErrorMessage));
+                throw new Exception(string.Format("GetRecentProjectInfos failed: {0}", response.ErrorMessage));
             }
 
             // Recent project infos are built without a parent core object, unlike infos read

@@ -219,7 +219,7 @@ namespace Telmelia.Lk.Api.Core
             {
                 if (projectInfo.LkProjectGuid == ((ProjectInfo)CoreInfo).LkProjectGuid)
                 {
-                    CoreInfo = (ProjectInfo)projectInfo;
+                    CoreInfo = projectInfo;
                     return projectInfo;
                 }
             }
@@ -239,7 +239,7 @@ namespace Telmelia.Lk.Api.Core
             var basicOperations = base.GetBasicOperationItems(sourceInfo);
 
             var inParent =
-                (Infos).Any(elevationInfo => elevationInfo.LkElevationGuid == sourceInfo.LkElevationGuid);
+                Infos.Any(elevationInfo => elevationInfo.LkElevationGuid == sourceInfo.LkElevationGuid);
 
             var notActivePartReason = inParent ? string.Empty : "Not part of this project";
             basicOperations.Add(new BasicOperationItem(BasicOperationMode.Delete, "Delete",

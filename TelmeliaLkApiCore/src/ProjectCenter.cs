@@ -275,7 +275,7 @@ namespace Telmelia.Lk.Api.Core
             var basicOperations = base.GetBasicOperationItems(sourceInfo);
 
             var inParent =
-                (Infos).Any(projectInfo => projectInfo.LkProjectGuid == sourceInfo.LkProjectGuid);
+                Infos.Any(projectInfo => projectInfo.LkProjectGuid == sourceInfo.LkProjectGuid);
 
 
             var notActivePartReason = inParent ? "Is child of this directory" : string.Empty;
