@@ -1,28 +1,28 @@
 namespace Telmelia.Lk.Api.Service.DC
 {
-    //
-    // Summary:
-    //     Типы проекта
-    public enum ProjectType : int
+    /// <summary>
+    /// Project types
+    /// </summary>
+    public enum ProjectType
     {
-        //
-        // Summary:
-        //     Обычный проект
+        /// <summary>
+        /// Ordinary project
+        /// </summary>
         Project = 0,
 
-        //
-        // Summary:
-        //     Проект производственного участка
+        /// <summary>
+        /// Project of a fabrication unit
+        /// </summary>
         FabricationUnit = 1,
 
-        //
-        // Summary:
-        //     Наряд реселлера
+        /// <summary>
+        /// Reseller order
+        /// </summary>
         ResellerOrder = 2,
 
-        //
-        // Summary:
-        //     Root of the project directories
+        /// <summary>
+        /// Root of the project directories
+        /// </summary>
         Root = 3
     }
 }

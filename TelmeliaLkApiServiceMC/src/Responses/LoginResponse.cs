@@ -4,18 +4,18 @@ using System;
 namespace Telmelia.Lk.Api.Service.MC.Responses
 {
     /// <summary>
-    /// Класс ответа для сервиса авторизации
+    /// Reply of the login call
     /// </summary>
     public class LoginResponse : CoreInfoResponse
     {
         /// <summary>
-        /// Конструктор класса LoginResponse
+        /// Constructor of the LoginResponse class
         /// </summary>
         public LoginResponse()
         { }
 
         /// <summary>
-        /// Область видимости авторизации
+        /// The login scope created by the call
         /// </summary>
         public Guid LoginScope
         {
